@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class camMovement : MonoBehaviour
+{
+    public float moveSpeed = 10f;
+    public float scrollSpeed = 5f;
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        // Camera movement
+        Vector3 movement = new Vector3(Input.GetAxis("Horizontal"), Input.GetAxis("Vertical"), 0);
+        // Scaling by deltaTime keeps pan speed in world units per second, independent of frame
+        // rate.
+        transform.position += movement * moveSpeed * Time.deltaTime;
+
+        // Camera zoom
+        float scroll = Input.GetAxis("Mouse ScrollWheel");
+        // Scrolling up shrinks orthographicSize, which zooms in; nothing clamps the size, so
+        // repeated scrolling can push it to zero or below.
+        Camera.main.orthographicSize -= scroll * scrollSpeed;
+    }
+}
