@@ -19,8 +19,8 @@ public class camMovement : MonoBehaviour
 
         // Camera zoom
         float scroll = Input.GetAxis("Mouse ScrollWheel");
-        // Scrolling up shrinks orthographicSize, which zooms in; nothing clamps the size, so
-        // repeated scrolling can push it to zero or below.
-        Camera.main.orthographicSize -= scroll * scrollSpeed;
+        // Scrolling up shrinks orthographicSize, which zooms in; the size stops at 1, so the view
+        // never collapses to a point or turns upside down.
+        Camera.main.orthographicSize = Mathf.Max(1f, Camera.main.orthographicSize - scroll * scrollSpeed);
     }
 }
