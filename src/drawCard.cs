@@ -430,6 +430,8 @@ public class drawCard : MonoBehaviour
                 tileMap.terrainTraits[brush.pickedLeader] = terrainTrait[Random.Range(0, terrainTrait.Count)];
                 // Resets the selection so Update prompts for the nation that gets the new leader.
                 brush.selectedNation = 0;
+                brush.nationSelected = false;
+                StartCoroutine(brush.inspectNation());
             }
             
         }
