@@ -50,17 +50,17 @@ public static class Program
                     input = button.onClick.Invoke;
                     break;
                 case "type":
-                    InputField field = Find<InputField>(f => f.gameObject.name == words[1], words[1]);
+                    InputField field = Named<InputField>(words[1]);
                     string text = string.Join(" ", words.Skip(2));
                     input = () => field.text = text;
                     break;
                 case "slide":
-                    Slider slider = Find<Slider>(s => s.gameObject.name == words[1], words[1]);
+                    Slider slider = Named<Slider>(words[1]);
                     float value = Number(words[2]);
                     input = () => slider.value = value;
                     break;
                 case "point":
-                    RectTransform rect = Find<RectTransform>(r => r.gameObject.name == words[1], words[1]);
+                    RectTransform rect = Named<RectTransform>(words[1]);
                     var click = new PointerEventData { position = new Vector2(rect.position.x + rect.rect.x + Number(words[2]) * rect.rect.width,
                         rect.position.y + rect.rect.y + Number(words[3]) * rect.rect.height) };
                     input = () => rect.gameObject.GetComponent<IPointerClickHandler>()?.OnPointerClick(click);
@@ -109,6 +109,8 @@ public static class Program
 
     static T Find<T>(Func<T, bool> match, string what) =>
         Active<T>().FirstOrDefault(match) ?? throw new ArgumentException("no " + typeof(T).Name + " '" + what + "' on the screen");
+
+    static T Named<T>(string name) where T : Component => Find<T>(c => c.gameObject.name == name, name);
 
     static string Hex(Color c) => "#" + string.Concat(new[] { c.r, c.g, c.b }.Select(v => ((int)MathF.Round(v * 255)).ToString("X2")));
 

@@ -113,7 +113,7 @@ namespace UnityEngine
             loading = true;
             scenes[name]();
             loading = false;
-            foreach (GameObject root in objects.Where(o => o.transform.parent == null).ToList()) Wake(root);
+            foreach (GameObject root in new SceneManagement.Scene().GetRootGameObjects()) Wake(root);
         }
 
         static void Call(MonoBehaviour behaviour, string method)
