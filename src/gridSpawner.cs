@@ -28,12 +28,12 @@ public class gridSpawner : MonoBehaviour
     }
 
     /// <summary>
-    /// Allocates a new texture and sprite on every call, so each single-tile change rebuilds the
-    /// whole grid.
+    /// Makes the texture and sprite on the first call and reuses them after, so each single-tile
+    /// change rewrites the whole grid's pixels but allocates nothing.
     /// </summary>
     public void UpdateGridSprite()
     {
-        Texture2D gridTexture = new Texture2D(width, height);
+        Texture2D gridTexture = gridSpriteRenderer.sprite != null ? gridSpriteRenderer.sprite.texture : new Texture2D(width, height);
 
         for (int x = 0; x < width; x++)
         {
@@ -46,7 +46,10 @@ public class gridSpawner : MonoBehaviour
         gridTexture.Apply();
 
         // The pivot at (0.5, 0.5) centres the grid on this object.
-        gridSpriteRenderer.sprite = Sprite.Create(gridTexture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
+        if (gridSpriteRenderer.sprite == null)
+        {
+            gridSpriteRenderer.sprite = Sprite.Create(gridTexture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
+        }
         gridSpriteRenderer.transform.localScale = new Vector3(1, 1, 1);
     }
 

@@ -33,8 +33,8 @@ public class ViewTests : GameTest
     {
         gridSpawner grid = new GameObject("Grid").AddComponent<gridSpawner>();
         Do("wait 1");
-        grid.SetTileColor(2, 3, Color.HSVToRGB(0, 1, 1));
         Sprite sprite = grid.GetComponent<SpriteRenderer>().sprite;
+        grid.SetTileColor(2, 3, Color.HSVToRGB(0, 1, 1));
         grid.SetTileColor(10, 0, Color.HSVToRGB(0, 1, 1));
 
         Assert.Same(sprite, grid.GetComponent<SpriteRenderer>().sprite);
