@@ -34,6 +34,9 @@ public class drawCard : MonoBehaviour
 
     public bool hasUnited;
 
+    // Set by a drawn new leader card until the player selects the nation that gets the leader.
+    public bool isNewLeader;
+
     public List<string> leaderName;
     public List<string> leaderTrait;
     public List<string> terrainTrait;
@@ -423,11 +426,7 @@ public class drawCard : MonoBehaviour
 
             if(cardNum == 14){
                 cardText.text = "NEW LEADER";
-                // pickedLeader must index existing entries in all three leader lists, or these
-                // assignments go out of range.
-                tileMap.leaderNames[brush.pickedLeader] = leaderName[Random.Range(0, leaderName.Count)];
-                tileMap.leaderTraits[brush.pickedLeader] = leaderTrait[Random.Range(0, leaderTrait.Count)];
-                tileMap.terrainTraits[brush.pickedLeader] = terrainTrait[Random.Range(0, terrainTrait.Count)];
+                isNewLeader = true;
                 // Resets the selection so Update prompts for the nation that gets the new leader.
                 brush.selectedNation = 0;
                 brush.nationSelected = false;
@@ -435,5 +434,18 @@ public class drawCard : MonoBehaviour
             }
             
         }
+    }
+
+    /// <summary>
+    /// Called by inspectNation when the player has picked the nation that a new leader card gives a
+    /// random leader and traits to.
+    /// </summary>
+    public void NewLeader(){
+        isNewLeader = false;
+        // pickedLeader must index existing entries in all three leader lists, or these
+        // assignments go out of range.
+        tileMap.leaderNames[brush.pickedLeader] = leaderName[Random.Range(0, leaderName.Count)];
+        tileMap.leaderTraits[brush.pickedLeader] = leaderTrait[Random.Range(0, leaderTrait.Count)];
+        tileMap.terrainTraits[brush.pickedLeader] = terrainTrait[Random.Range(0, terrainTrait.Count)];
     }
 }

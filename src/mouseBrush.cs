@@ -64,8 +64,8 @@ public class mouseBrush : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits for a click on a nation's tile and shows that nation; when no nation is selected it
-    /// becomes the selected one.
+    /// Waits for a click on a nation's tile and shows that nation, after giving it a drawn new
+    /// leader; when no nation is selected it becomes the selected one.
     /// </summary>
     public IEnumerator inspectNation()
     {
@@ -80,6 +80,9 @@ public class mouseBrush : MonoBehaviour
         }
 
         pickedLeader = nation;
+        if (card.isNewLeader){
+            card.NewLeader();
+        }
         nationText.text = tileMap.kingdomNames[nation] + ": " + tileMap.leaderNames[nation] + ", " + tileMap.leaderTraits[nation] + ", " + tileMap.terrainTraits[nation];
 
         if (!nationSelected){

@@ -92,13 +92,17 @@ public class TurnTests : GameTest
         Found("Rome", "0", 0);
         Draw(10);
         Found("Carthage", "0.5", 1);
+        TilemapManager map = Find<TilemapManager>();
+        string[] leaders = map.leaderNames.ToArray();
 
         Assert.Contains("New Leader, Select Nation", Draw(14));
         Assert.Contains("Turn: 2", Do("click Draw"));
         string screen = Do("mouse 0 0", "wait 1");
 
         Assert.Equal(0, Find<mouseBrush>().selectedNation);
-        Assert.Contains("Rome: ", screen);
+        Assert.Equal(leaders[1], map.leaderNames[1]);
+        Assert.NotEqual(leaders[0], map.leaderNames[0]);
+        Assert.Contains("Rome: " + map.leaderNames[0] + ",", screen);
         Assert.Contains("Draw Card", screen);
     }
 
