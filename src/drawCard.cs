@@ -325,7 +325,6 @@ public class drawCard : MonoBehaviour
             }else{
                 isSplitting = false;
                 cardText.text = "LARGE EXPAND";
-                brush.colorPower += brush.maxPower;
                 brush.StartCoroutine(brush.colorBrush());
             }
         }
