@@ -96,9 +96,9 @@ public class loadData : MonoBehaviour
     {
         string filePath = Path.Combine(saveDirectory, fileName + fileExtension);
 
-        if (System.IO.File.Exists(filePath))
+        if (File.Exists(filePath))
         {
-            string json = System.IO.File.ReadAllText(filePath);
+            string json = File.ReadAllText(filePath);
             // Malformed JSON makes FromJson throw, so a corrupt file aborts this load.
             GameSaveData gameData = JsonUtility.FromJson<GameSaveData>(json);
 
