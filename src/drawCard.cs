@@ -294,7 +294,7 @@ public class drawCard : MonoBehaviour
             isSplitting = true;
             
             if(isCreated == false){
-                inputName. text = null;
+                inputName.text = null;
                 
                 NewNationInput.gameObject.SetActive(true);
                 brush.splitNation = brush.selectedNation;
