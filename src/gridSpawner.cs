@@ -33,7 +33,12 @@ public class gridSpawner : MonoBehaviour
     /// </summary>
     public void UpdateGridSprite()
     {
-        Texture2D gridTexture = gridSpriteRenderer.sprite != null ? gridSpriteRenderer.sprite.texture : new Texture2D(width, height);
+        // The pivot at (0.5, 0.5) centres the grid on this object.
+        if (gridSpriteRenderer.sprite == null)
+        {
+            gridSpriteRenderer.sprite = Sprite.Create(new Texture2D(width, height), new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
+        }
+        Texture2D gridTexture = gridSpriteRenderer.sprite.texture;
 
         for (int x = 0; x < width; x++)
         {
@@ -45,11 +50,6 @@ public class gridSpawner : MonoBehaviour
 
         gridTexture.Apply();
 
-        // The pivot at (0.5, 0.5) centres the grid on this object.
-        if (gridSpriteRenderer.sprite == null)
-        {
-            gridSpriteRenderer.sprite = Sprite.Create(gridTexture, new Rect(0, 0, width, height), new Vector2(0.5f, 0.5f));
-        }
         gridSpriteRenderer.transform.localScale = new Vector3(1, 1, 1);
     }
 
